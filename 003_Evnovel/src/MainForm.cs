@@ -1402,6 +1402,7 @@ namespace Evnovel {
 		private void EnregistreFichierXml() {
 			// enregistre les paramètres de tracé: epaisseur, couleur1..4
 			try {
+				Directory.CreateDirectory(Path.GetDirectoryName(nomfichieroptionsxml));
 				if (!File.Exists(nomfichieroptionsxml)) {
 					DataTable tableOptions=new DataTable("Evnovel");
 					tableOptions.Columns.Add(new DataColumn("epaisseur",Type.GetType("System.String")));
@@ -1767,7 +1768,7 @@ namespace Evnovel {
 			Indi.EcrireMatrice(mat,pointfinal);
 			// On remplit Tweed
 			Tweed.LireMatrice(mat,pointfinal);
-			// On calcul l'échelle avec gonion-basion
+			// On calcul l'échelle avec porion-orbitale (80 mm)
 			double echelle=Tweed.DistanceInter(mat,18,19); 
 			// The distance between landmarks 18 and 19 is divided by 80 to give a scale factor
 			// that turns the AoBo value into the whole-number figure passed as pourcent.
