@@ -1819,13 +1819,22 @@ namespace Evnovel {
 			// essaye d'abord de trouver la bonne en local
 			string fichier=Application.StartupPath+rM.GetString("CheminAideLocale");
 			if (File.Exists(fichier)) {
-				Process.Start(fichier);
+				OuvreDocument(fichier);
 			}
 			else {
 				// si pas de fichier d'aide dans l'application, va sur le site internet
 				fichier=rM.GetString("CheminAideEnLigne");
-				Process.Start(fichier);
+				OuvreDocument(fichier);
 			}
+		}
+
+		// Ouvre un document ou une adresse avec le programme associé ; Mono ne sait pas le faire
+		// par Process.Start(document), xdg-open s'en charge sous Unix
+		private static void OuvreDocument(string document) {
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				Process.Start("xdg-open", "\"" + document + "\"");
+			else
+				Process.Start(document);
 		}
 
 		#region Gestion des boutons de la toolbar
