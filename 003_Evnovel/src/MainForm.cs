@@ -715,6 +715,7 @@ namespace Evnovel {
 			this.toolStripComboBoxPoints.Size = new System.Drawing.Size(121, 25);
 			this.toolStripComboBoxPoints.ToolTipText = "Liste des points";
 			this.toolStripComboBoxPoints.Click += new System.EventHandler(this.ToolStripComboBoxPointsClick);
+			this.toolStripComboBoxPoints.DropDown += new System.EventHandler(this.ToolStripComboBoxPointsClick);
 			// 
 			// toolStripButtonOuvreArchive
 			// 
