@@ -219,7 +219,7 @@ namespace Evnovel {
 			lecturetraitementsXML();
 		}
 		private void Nettoie() {
-			string nom = Path.GetTempPath()+"/EvnovelTemp";
+			string nom = Path.GetTempPath()+"/Evnovel";
 			// Numbered temporary folders are removed from 0 upward until the first gap; any folder
 			// after a gap is left in place.
 			for(int k=0; Directory.Exists(nom+"/"+k); k++) {
