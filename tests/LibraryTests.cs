@@ -69,6 +69,15 @@ namespace Evnovel.Tests
 			Near(indi, prevu, 1e-9);
 			Assert.True(ecart < 1e-15);
 			Near(Transform(Consensus(), 0.2, 0.6, 0.55, 0.5), indi, 0);
+			// collinear shapes: a vertical line and a diagonal copy give a singular cross product
+			double[][] ligne = Shape(5), diagonale = Shape(5), prevuLigne = Shape(5);
+			for (int i = 0; i < 5; i++) {
+				ligne[i][0] = 0.5;
+				ligne[i][1] = 0.1 * i;
+				diagonale[i][0] = diagonale[i][1] = 0.3 * i;
+			}
+			algo.superpo2D(ligne, diagonale, prevuLigne, 5);
+			Near(ligne, prevuLigne, 1e-9);
 		}
 
 		[Fact]

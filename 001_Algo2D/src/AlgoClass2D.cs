@@ -223,7 +223,7 @@ namespace Algo2D
               if (flag != 0) { 
                   c=0.0; 
                   s=1.0; 
-                  for (i=l;i<k;i++) { 
+                  for (i=l;i<=k;i++) { 
                       f=s*rv1[i]; 
                       rv1[i]=c*rv1[i]; 
                       if ((Math.Abs(f)+anorm) == anorm) break; 
