@@ -178,6 +178,7 @@ namespace Evnovel.Tests
 			string code = crypto.Encrypte("Evnovel 2D licence", "abcdefgh", "12345678");
 			Assert.NotEqual("Evnovel 2D licence", code);
 			Assert.Equal("Evnovel 2D licence", crypto.Decrypte(code, "abcdefgh", "12345678"));
+			Assert.Equal("Céphalométrie", crypto.Decrypte(crypto.Encrypte("Céphalométrie", "abcdefgh", "12345678"), "abcdefgh", "12345678"));
 		}
 
 		[Fact]

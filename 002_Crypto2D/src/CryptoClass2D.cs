@@ -15,11 +15,13 @@ namespace Crypto2D
             
             string str;
             byte[] array = System.Convert.FromBase64String(code);
-            System.Security.Cryptography.DESCryptoServiceProvider dESCryptoServiceProvider = new System.Security.Cryptography.DESCryptoServiceProvider();
-            dESCryptoServiceProvider.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
-            dESCryptoServiceProvider.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
-            str = System.Text.Encoding.ASCII.GetString(dESCryptoServiceProvider.CreateDecryptor().TransformFinalBlock(array, 0, (int)array.Length));
-            dESCryptoServiceProvider = null;
+            using (System.Security.Cryptography.DESCryptoServiceProvider dESCryptoServiceProvider = new System.Security.Cryptography.DESCryptoServiceProvider())
+            {
+                dESCryptoServiceProvider.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
+                dESCryptoServiceProvider.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
+                using (ICryptoTransform transform = dESCryptoServiceProvider.CreateDecryptor())
+                    str = System.Text.Encoding.UTF8.GetString(transform.TransformFinalBlock(array, 0, (int)array.Length));
+            }
 
             return str;
         }
@@ -27,12 +29,14 @@ namespace Crypto2D
         public string Encrypte(string chaine, string cle1, string cle2)
         {
             string str;
-            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(chaine);
-            System.Security.Cryptography.DESCryptoServiceProvider dESCryptoServiceProvider = new System.Security.Cryptography.DESCryptoServiceProvider();
-            dESCryptoServiceProvider.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
-            dESCryptoServiceProvider.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
-            str = System.Convert.ToBase64String(dESCryptoServiceProvider.CreateEncryptor().TransformFinalBlock(bytes, 0, (int)bytes.Length));
-            dESCryptoServiceProvider = null;
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(chaine);
+            using (System.Security.Cryptography.DESCryptoServiceProvider dESCryptoServiceProvider = new System.Security.Cryptography.DESCryptoServiceProvider())
+            {
+                dESCryptoServiceProvider.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
+                dESCryptoServiceProvider.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
+                using (ICryptoTransform transform = dESCryptoServiceProvider.CreateEncryptor())
+                    str = System.Convert.ToBase64String(transform.TransformFinalBlock(bytes, 0, (int)bytes.Length));
+            }
 
             return str;
 
