@@ -154,12 +154,23 @@ namespace Evnovel.Tests
 		[Fact]
 		public void ArchiveSavedIsOpenedFromTheCommandLine()
 		{
-			string archive = Temp("patient.zip");
-			using (MainForm f = Tracing(Pixels))
+			string archive = Temp("patient.zip"), points = Temp("points.dt2"), sansImage = Temp("points.zip");
+			using (MainForm f = Tracing(Pixels)) {
 				Call(f, "SaveArchive", archive);
+				Call(f, "EnregistreDt2", points);
+			}
 			using (MainForm g = new MainForm(archive)) {
 				Assert.Equal(new Size(1100, 1000), Field<Image>(g, "imageFond").Size);
 				Assert.Equal(21, Field<int>(g, "pointcourant"));
+				Algo2DTests.Near(Expected(Pixels, 21), Points(Field<Data22>(g, "Indi"), 21), 1e-12);
+			}
+			// coordinates opened without an image are archived alone
+			using (MainForm f = new MainForm()) {
+				Call(f, "OpenCoordinates", points);
+				Call(f, "SaveArchive", sansImage);
+			}
+			using (MainForm g = new MainForm(sansImage)) {
+				Assert.Null(Field<Image>(g, "imageFond"));
 				Algo2DTests.Near(Expected(Pixels, 21), Points(Field<Data22>(g, "Indi"), 21), 1e-12);
 			}
 		}

@@ -962,6 +962,7 @@ namespace Evnovel {
 					System.Drawing.Graphics newGraphics= System.Drawing.Graphics.FromImage(bmp);
 					// On nettoie le calque
 					newGraphics.Clear(Color.Transparent);
+					newGraphics.Dispose();
 					Dessine(bmp);
 					e.Graphics.DrawImage(bmp, auto_x, auto_y,bmp.Width,bmp.Height);
 				}
@@ -1051,7 +1052,10 @@ namespace Evnovel {
 			toolStripProgressBar1.Value=0;
 			try {
 				this.BackgroundImage=null;
-				imageFond=Image.FromFile(file);
+				Image nouvelle=Image.FromFile(file);
+				if (imageFond!=null)
+					imageFond.Dispose();
+				imageFond=nouvelle;
 				fichierimage=file;
 				// Loading an image resets the zoom rectangle and all placed points, so coordinates
 				// from an earlier image are never drawn over a new one.
@@ -1077,30 +1081,32 @@ namespace Evnovel {
 			for(int i=0;i<pointfinal;i++) {
 				mat[i]=new double[ndim];
 			}
+			FileStream fsIn = null;
 			try {
-				FileStream fsIn = new System.IO.FileStream(file, FileMode.Open, FileAccess.Read);
+				fsIn = new System.IO.FileStream(file, FileMode.Open, FileAccess.Read);
 				BinaryReader memoire =new System.IO.BinaryReader(fsIn);
 				// The .dt2 header is three doubles; only the second, the number of stored points,
 				// drives how many coordinate pairs follow.
 				memoire.ReadDouble(); // 18
 				double v=memoire.ReadDouble(); // 1
 				double deux=memoire.ReadDouble(); // 2
-				pointcourant=(int)v; // Chargement coordonnees initiales
+				int lus=(int)v; // Chargement coordonnees initiales
 				// The point count is capped at pointfinal so that a larger count in the file
 				// cannot overrun the 21-row matrix.
-				if (pointcourant>pointfinal)
-					pointcourant=pointfinal;
-				for(int i=0;i<pointcourant;i++) {
+				if (lus>pointfinal)
+					lus=pointfinal;
+				for(int i=0;i<lus;i++) {
 					for(int j=0;j<ndim;j++)
 						mat[i][j]=memoire.ReadDouble();
 				}
 				memoire.Close();
-				// The file is rejected only when both tests fail, after it has already been fully
-				// read and closed.
-				if (v<point18 && deux!=2) {
+				// The file is rejected when it holds fewer than point18 points or is not 2D;
+				// the points already placed are then kept.
+				if (v<point18 || deux!=2) {
 					MessageBox.Show(rM.GetString("FichierIncorrect"));
 					return;
 				}
+				pointcourant=lus;
 				Indi.LireMatrice(mat, pointcourant);
 				dessin=0;
 				TWEED=false;// à partir du moment où on charge un nouveau fichier
@@ -1109,6 +1115,10 @@ namespace Evnovel {
 			catch (Exception fe) {
 				MessageBox.Show(fe.Message);
 			} // fin catch
+			finally {
+				if (fsIn!=null)
+					fsIn.Close();
+			}
 		}
 
 		private void fonctionZoom(float zoom) {
@@ -1199,8 +1209,9 @@ namespace Evnovel {
 				matDonnee[i]=new double[ndim];
 			}
 			// Lecture du fichier ou écriture conso
+			FileStream fsIn = null;
 			try {
-				FileStream fsIn = new System.IO.FileStream(fichier2compare, FileMode.Open, FileAccess.Read);
+				fsIn = new System.IO.FileStream(fichier2compare, FileMode.Open, FileAccess.Read);
 				BinaryReader memoire =new System.IO.BinaryReader(fsIn);
 				double v=memoire.ReadDouble();
 				double dix_huit=memoire.ReadDouble();
@@ -1211,16 +1222,21 @@ namespace Evnovel {
 					for(int j=0;j<ndim;j++)
 						matConsensus[i][j]=memoire.ReadDouble();
 				memoire.Close();
-				// The file is rejected only when all three header values differ from what is
-				// expected.
-				if (v!=1 && dix_huit!=18 && deux!=2) {
+				// The file is rejected unless its header is that of a 2D .dt2 of at least point18
+				// points.
+				if (v!=1 || dix_huit<point18 || deux!=2) {
 					MessageBox.Show(rM.GetString("FichierIncorrect"));
 					return;
 				}
 			} // fin try
 			catch (Exception fe) {
 				MessageBox.Show(fe.Message);
+				return;
 			} // fin catch
+			finally {
+				if (fsIn!=null)
+					fsIn.Close();
+			}
 			// Superposition avec réflexion
 			algo2d.WSuperpo2D(matIndi,matConsensus,matDonnee,point18,poids);
 			// on les fait passer dans IndiTtt
@@ -1390,8 +1406,9 @@ namespace Evnovel {
 			for(;Directory.Exists(nom+"/"+k);k++) {}
 			nom+="/"+k;
 			Directory.CreateDirectory(nom);
-			// copie l'image originale
-			File.Copy(fichierimage,nom+"/evnovel.jpg");
+			// copie l'image originale, s'il y en a une
+			if (fichierimage!="")
+				File.Copy(fichierimage,nom+"/evnovel.jpg");
 			// copie le fichiers dt2
 			EnregistreDt2(nom+"/evnovel.dt2");
 			//archivage
@@ -1569,10 +1586,10 @@ namespace Evnovel {
 			save.Filter=rM.GetString("FiltreArchives");
 			if (save.ShowDialog()==DialogResult.OK) {
 				SaveArchive(save.FileName);
+				// The unsaved-changes prompt is cleared only once the archive is saved.
+				click=false;
 			}
 			save.Dispose();
-			// The unsaved-changes prompt is cleared even when the dialog is cancelled.
-			click=false;
 		} // fin du save image et data
 		private void copyImageToolStripMenuItemClick(object sender, System.EventArgs e) {
 			// Copie l'image dans le presse papier
@@ -1585,6 +1602,7 @@ namespace Evnovel {
 				graph.DrawImage(imageFond, 0,0, curRect.Width, curRect.Height);
 				if (fondblanc)
 					graph.Clear(couleurFond);
+				graph.Dispose();
 				Dessine(bitmap);
 				Clipboard.SetDataObject(bitmap);
 			}
@@ -1608,8 +1626,10 @@ namespace Evnovel {
 					graph.DrawImage(imageFond, 0,0, curRect.Width, curRect.Height);
 					if (fondblanc)
 						graph.Clear(couleurFond);
+					graph.Dispose();
 					Dessine(bitmap);
 					bitmap.Save(save.FileName,System.Drawing.Imaging.ImageFormat.Jpeg);
+					bitmap.Dispose();
 				}
 				catch (Exception fe) {
 					MessageBox.Show(fe.Message);
@@ -1698,7 +1718,11 @@ namespace Evnovel {
 				nom+="/"+k;
 				Directory.CreateDirectory(nom);
 				// extraction des fichiers
-				ExtraitArchive(openfile.FileName,nom);
+				try {
+					ExtraitArchive(openfile.FileName,nom);
+				} catch {
+					MessageBox.Show("Archive unzip error");
+				}
 				if (File.Exists(nom+"/evnovel.dt2"))
 				{
 					fichier2compare=nom+"/evnovel.dt2";
