@@ -372,7 +372,7 @@ namespace Algo2D
        double[][] OldIndi= new double[npts][];
        for(k=0;k < npts;k++)
        {
-        OldIndi[k] = new double[2];
+        OldIndi[k] = new double[dim];
        }
             i=0;
             while (i < npts) {
@@ -451,7 +451,7 @@ namespace Algo2D
          double[][] CONS= new double[npts][];
          for(k=0;k < npts;k++)
          {
-            CONS[k] = new double[2];
+            CONS[k] = new double[dim];
          }
                i=0;
                while (i<npts) {
@@ -532,7 +532,7 @@ namespace Algo2D
         while (j<dim)
         {
             Prevu[i][j]=0.0;
-            for(k=0;k<2;k++)
+            for(k=0;k<dim;k++)
             {
                 Prevu[i][j] += CONS[i][k]*Rota1[k][j];
             }
@@ -556,8 +556,7 @@ namespace Algo2D
                     }
                 i++;
             }
-            double echecarts =  sommecarresecarts(Prevu,Indi,npts,dim);
-            return echecarts;
+            return sommecarresecarts(Prevu,Indi,npts,dim);
       }    
       
       /// <summary>
@@ -609,7 +608,7 @@ namespace Algo2D
        double[][] Rota= new double[dim][];
        for (j=0;j < dim;j++)
        {
-            Rota[j] = new double[2];
+            Rota[j] = new double[dim];
        }   
        
        //Normalement la rotation de Indi sur Cons devrait etre faisable
@@ -682,9 +681,8 @@ namespace Algo2D
        double[][] INDIDevie = new double[npts][];
         for(i=0;i < npts; i++)
         {
-            INDIDevie[i] = new double[2];
+            INDIDevie[i] = new double[dim];
         }
-       i=0;
        for(i=0;i<npts;i++)
        {
             for (j=0;j<dim;j++)
@@ -779,7 +777,7 @@ namespace Algo2D
        double[][] OldIndi= new double[npts][];
        for(k=0;k < npts;k++)
        {
-        OldIndi[k] = new double[2];
+        OldIndi[k] = new double[dim];
        }
       for(i=0; i<npts; i++) {
         for (j=0; j<dim; j++) {
@@ -972,7 +970,7 @@ namespace Algo2D
          double[][] CONS= new double[npts][];
          for(k=0;k < npts;k++)
          {
-            CONS[k] = new double[2];
+            CONS[k] = new double[dim];
          }
                i=0;
                while (i<npts) {
@@ -1045,7 +1043,7 @@ namespace Algo2D
         while (j<dim)
         {
             Prevu[i][j]=0.0;
-            for(k=0;k<2;k++)
+            for(k=0;k<dim;k++)
             {
                 Prevu[i][j] += CONS[i][k]*Rota1[k][j];
             }
@@ -1273,7 +1271,7 @@ namespace Algo2D
          double[][] Rota= new double[dim][];
          for (j=0; j < dim; j++)
          {
-            Rota[j] = new double[2];
+            Rota[j] = new double[dim];
          }   
          
          //Normalement la rotation de Indi sur Cons devrait etre faisable
