@@ -13,67 +13,51 @@ namespace Crypto2D
         public string Decrypte(string code, string cle1, string cle2)
         {
             
-            string str;
-            byte[] array = System.Convert.FromBase64String(code);
-            using (System.Security.Cryptography.DESCryptoServiceProvider dESCryptoServiceProvider = new System.Security.Cryptography.DESCryptoServiceProvider())
+            byte[] octets = System.Convert.FromBase64String(code);
+            using (System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider())
             {
-                dESCryptoServiceProvider.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
-                dESCryptoServiceProvider.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
-                using (ICryptoTransform transform = dESCryptoServiceProvider.CreateDecryptor())
-                    str = System.Text.Encoding.UTF8.GetString(transform.TransformFinalBlock(array, 0, (int)array.Length));
+                des.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
+                des.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
+                using (ICryptoTransform transform = des.CreateDecryptor())
+                    return System.Text.Encoding.UTF8.GetString(transform.TransformFinalBlock(octets, 0, octets.Length));
             }
-
-            return str;
         }
 
         public string Encrypte(string chaine, string cle1, string cle2)
         {
-            string str;
-            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(chaine);
-            using (System.Security.Cryptography.DESCryptoServiceProvider dESCryptoServiceProvider = new System.Security.Cryptography.DESCryptoServiceProvider())
+            byte[] octets = System.Text.Encoding.UTF8.GetBytes(chaine);
+            using (System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider())
             {
-                dESCryptoServiceProvider.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
-                dESCryptoServiceProvider.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
-                using (ICryptoTransform transform = dESCryptoServiceProvider.CreateEncryptor())
-                    str = System.Convert.ToBase64String(transform.TransformFinalBlock(bytes, 0, (int)bytes.Length));
+                des.IV = System.Text.Encoding.ASCII.GetBytes(cle1);
+                des.Key = System.Text.Encoding.ASCII.GetBytes(cle2);
+                using (ICryptoTransform transform = des.CreateEncryptor())
+                    return System.Convert.ToBase64String(transform.TransformFinalBlock(octets, 0, octets.Length));
             }
-
-            return str;
 
         }
 
         public string Hachage(string Text)
         {
-            string str;
-            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(Text);
-            try
+            byte[] octets = System.Text.Encoding.UTF8.GetBytes(Text);
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            byte[] empreinte = md5.ComputeHash(octets);
+            md5.Clear();
+            string hexa = "";
+            int i = 0;
+            while (i < empreinte.Length)
             {
-                MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
-                byte[] numArray = mD5CryptoServiceProvider.ComputeHash(bytes);
-                mD5CryptoServiceProvider.Clear();
-                string str1 = "";
-                byte[] numArray1 = numArray;
-                int num = 0;
-                while (num < (int)numArray1.Length)
+                byte octet = empreinte[i];
+                if (octet < 16)
                 {
-                    byte num1 = numArray1[num];
-                    if (num1 < 16)
-                    {
-                        str1 = string.Concat(str1, "0", num1.ToString("X"));
-                    }
-                    else
-                    {
-                        str1 = string.Concat(str1, num1.ToString("X"));
-                    }
-                    num++;
+                    hexa = string.Concat(hexa, "0", octet.ToString("X"));
                 }
-                str = str1;
+                else
+                {
+                    hexa = string.Concat(hexa, octet.ToString("X"));
+                }
+                i++;
             }
-            catch
-            {
-                throw;
-            }
-            return str;
+            return hexa;
 
         }
     }
