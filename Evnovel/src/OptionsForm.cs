@@ -103,7 +103,7 @@ namespace Evnovel
 			this.buttonColorFond.Name = "buttonColorFond";
 			this.buttonColorFond.Size = new System.Drawing.Size(75, 23);
 			this.buttonColorFond.TabIndex = 19;
-			this.buttonColorFond.Click += new System.EventHandler(this.buttonColorFondDoubleClick);
+			this.buttonColorFond.Click += new System.EventHandler(this.buttonColorFondClick);
 			// 
 			// label7
 			// 
@@ -141,7 +141,7 @@ namespace Evnovel
 			this.buttonColorTtt.Name = "buttonColorTtt";
 			this.buttonColorTtt.Size = new System.Drawing.Size(75, 23);
 			this.buttonColorTtt.TabIndex = 18;
-			this.buttonColorTtt.Click += new System.EventHandler(this.buttonColorTttDoubleClick);
+			this.buttonColorTtt.Click += new System.EventHandler(this.buttonColorTttClick);
 			// 
 			// buttonColorFin
 			// 
@@ -150,7 +150,7 @@ namespace Evnovel
 			this.buttonColorFin.Name = "buttonColorFin";
 			this.buttonColorFin.Size = new System.Drawing.Size(75, 23);
 			this.buttonColorFin.TabIndex = 17;
-			this.buttonColorFin.Click += new System.EventHandler(this.buttonColorFinDoubleClick);
+			this.buttonColorFin.Click += new System.EventHandler(this.buttonColorFinClick);
 			// 
 			// buttonColorRef
 			// 
@@ -159,7 +159,7 @@ namespace Evnovel
 			this.buttonColorRef.Name = "buttonColorRef";
 			this.buttonColorRef.Size = new System.Drawing.Size(75, 23);
 			this.buttonColorRef.TabIndex = 16;
-			this.buttonColorRef.Click += new System.EventHandler(this.buttonColorRefDoubleClick);
+			this.buttonColorRef.Click += new System.EventHandler(this.buttonColorRefClick);
 			// 
 			// buttonColorInd
 			// 
@@ -168,7 +168,7 @@ namespace Evnovel
 			this.buttonColorInd.Name = "buttonColorInd";
 			this.buttonColorInd.Size = new System.Drawing.Size(75, 23);
 			this.buttonColorInd.TabIndex = 15;
-			this.buttonColorInd.Click += new System.EventHandler(this.buttonColorIndDoubleClick);
+			this.buttonColorInd.Click += new System.EventHandler(this.buttonColorIndClick);
 			// 
 			// panel2
 			// 
@@ -228,7 +228,7 @@ namespace Evnovel
 		}
 		#endregion
 
-		private void buttonColorIndDoubleClick(object sender, System.EventArgs e)
+		private void buttonColorIndClick(object sender, System.EventArgs e)
 		{
 			// The same ColorDialog is reused, so it opens on the last colour picked for any
 			// button, not on this button's current colour.
@@ -238,7 +238,7 @@ namespace Evnovel
 			}
 		}
 		
-		private void buttonColorRefDoubleClick(object sender, System.EventArgs e)
+		private void buttonColorRefClick(object sender, System.EventArgs e)
 		{
 			if (colorDialog1.ShowDialog() == DialogResult.OK) {
 				buttonColorRef.BackColor = colorDialog1.Color;
@@ -246,7 +246,7 @@ namespace Evnovel
 			}
 		}
 
-		private void buttonColorFinDoubleClick(object sender, System.EventArgs e)
+		private void buttonColorFinClick(object sender, System.EventArgs e)
 		{
 			if (colorDialog1.ShowDialog() == DialogResult.OK) {
 				buttonColorFin.BackColor = colorDialog1.Color;
@@ -254,7 +254,7 @@ namespace Evnovel
 			}
 		}
 
-		private void buttonColorTttDoubleClick(object sender, System.EventArgs e)
+		private void buttonColorTttClick(object sender, System.EventArgs e)
 		{
 			if (colorDialog1.ShowDialog() == DialogResult.OK) {
 				buttonColorTtt.BackColor = colorDialog1.Color;
@@ -262,7 +262,7 @@ namespace Evnovel
 			}
 		}
 		
-		private void buttonColorFondDoubleClick(object sender, System.EventArgs e)
+		private void buttonColorFondClick(object sender, System.EventArgs e)
 		{
 			if (colorDialog1.ShowDialog() == DialogResult.OK) {
 				buttonColorFond.BackColor = colorDialog1.Color;
