@@ -216,7 +216,7 @@ namespace Evnovel.Tests
 				Assert.Equal(88.66, t.AxeFacial(), 1);
 				Assert.Equal(127.93, t.Basn(), 1);
 				Assert.Equal(65.54, t.IndexFacial(), 1);
-				TweedForm rapport = Field<TweedForm>(f, "rapportweed");
+				TweedForm rapport = Field<TweedForm>(f, "rapportTweed");
 				ListBox liste = (ListBox)rapport.Controls[0];
 				Assert.Equal(16, liste.Items.Count);
 				Assert.Equal("AO-BO : -2 mm", liste.Items[13]);

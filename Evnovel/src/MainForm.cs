@@ -22,7 +22,7 @@ namespace Evnovel {
 		private System.ComponentModel.IContainer components;
 		// Gestionnaire de ressources
 		private ResourceManager rM = new ResourceManager("Evnovel.MainMessages", Assembly.GetExecutingAssembly());
-		private TweedForm rapportweed = null;
+		private TweedForm rapportTweed = null;
 		private OptionsForm options = null;
 		private System.Drawing.Image imageFond = null;
 		private System.Drawing.Bitmap bmp;
@@ -1047,8 +1047,8 @@ namespace Evnovel {
 		}
 		
 		private void OpenImage(string file) { //nécessite nomfichier
-			if (rapportweed!=null)
-				rapportweed.Dispose();
+			if (rapportTweed!=null)
+				rapportTweed.Dispose();
 			toolStripProgressBar1.Value=0;
 			try {
 				this.BackgroundImage=null;
@@ -1075,8 +1075,8 @@ namespace Evnovel {
 			}
 		} // fin de Fichier:Ouvrir
 		private void OpenCoordinates(string file) {
-			if (rapportweed!=null)
-				rapportweed.Dispose();
+			if (rapportTweed!=null)
+				rapportTweed.Dispose();
 			double[][] mat=new double[pointfinal][];
 			for(int i=0;i<pointfinal;i++) {
 				mat[i]=new double[ndim];
@@ -1087,10 +1087,10 @@ namespace Evnovel {
 				BinaryReader memoire =new System.IO.BinaryReader(fsIn);
 				// The .dt2 header is three doubles; only the second, the number of stored points,
 				// drives how many coordinate pairs follow.
-				memoire.ReadDouble(); // 18
-				double v=memoire.ReadDouble(); // 1
+				memoire.ReadDouble(); // 1
+				double nbpoints=memoire.ReadDouble();
 				double deux=memoire.ReadDouble(); // 2
-				int lus=(int)v; // Chargement coordonnees initiales
+				int lus=(int)nbpoints; // Chargement coordonnees initiales
 				// The point count is capped at pointfinal so that a larger count in the file
 				// cannot overrun the 21-row matrix.
 				if (lus>pointfinal)
@@ -1102,7 +1102,7 @@ namespace Evnovel {
 				memoire.Close();
 				// The file is rejected when it holds fewer than point18 points or is not 2D;
 				// the points already placed are then kept.
-				if (v<point18 || deux!=2) {
+				if (nbpoints<point18 || deux!=2) {
 					MessageBox.Show(rM.GetString("FichierIncorrect"));
 					return;
 				}
@@ -1213,8 +1213,8 @@ namespace Evnovel {
 			try {
 				fsIn = new System.IO.FileStream(fichier2compare, FileMode.Open, FileAccess.Read);
 				BinaryReader memoire =new System.IO.BinaryReader(fsIn);
-				double v=memoire.ReadDouble();
-				double dix_huit=memoire.ReadDouble();
+				double un=memoire.ReadDouble();
+				double nbpoints=memoire.ReadDouble();
 				double deux=memoire.ReadDouble();
 				// The compared file is always read as point18 coordinate pairs, whatever point
 				// count its header holds.
@@ -1224,7 +1224,7 @@ namespace Evnovel {
 				memoire.Close();
 				// The file is rejected unless its header is that of a 2D .dt2 of at least point18
 				// points.
-				if (v!=1 || dix_huit<point18 || deux!=2) {
+				if (un!=1 || nbpoints<point18 || deux!=2) {
 					MessageBox.Show(rM.GetString("FichierIncorrect"));
 					return;
 				}
@@ -1804,10 +1804,10 @@ namespace Evnovel {
 			// Détermine le pourcentage de mentonnement
 			int pourcent=System.Convert.ToInt16((f/echelle));
 			// affiche le formulaire
-			rapportweed=new TweedForm();
-			rapportweed.Owner=this;
-			rapportweed.Show();
-			rapportweed.AfficheAngles(Tweed.Fmia(),Tweed.Fma(),Tweed.Impa(),Tweed.AxeFacial(),Tweed.FacialDepth(),Tweed.Sna(),Tweed.Snb(),Tweed.Anb(),Tweed.GognSn(),Tweed.Occ(),Tweed.Isupfm(),Tweed.Isupiinf(),Tweed.Basn(),pourcent,Tweed.IndexFacial(),Tweed.MaxiBas());
+			rapportTweed=new TweedForm();
+			rapportTweed.Owner=this;
+			rapportTweed.Show();
+			rapportTweed.AfficheAngles(Tweed.Fmia(),Tweed.Fma(),Tweed.Impa(),Tweed.AxeFacial(),Tweed.FacialDepth(),Tweed.Sna(),Tweed.Snb(),Tweed.Anb(),Tweed.GognSn(),Tweed.Occ(),Tweed.Isupfm(),Tweed.Isupiinf(),Tweed.Basn(),pourcent,Tweed.IndexFacial(),Tweed.MaxiBas());
 			TWEED=true;
 			this.Invalidate();
 		}
