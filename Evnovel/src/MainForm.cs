@@ -909,10 +909,8 @@ namespace Evnovel {
 			//Chargement fichier si existant
 			try {
 				dataSetTraitements.ReadXml(Application.StartupPath+"/Traitements.xml");
-				int i=0;
 				foreach(DataRow ligne in dataSetTraitements.Tables["tableTraitements"].Rows) {
-					toolStripComboBoxTraitement.Items.Add(dataSetTraitements.Tables["tableTraitements"].Rows[i][0].ToString());
-					i++;
+					toolStripComboBoxTraitement.Items.Add(ligne[0].ToString());
 				}
 			}
 			catch (Exception) {
@@ -1729,7 +1727,7 @@ namespace Evnovel {
 					weights.reinitialise();
 					// All 18 weights are reset to 1 before each comparison, so earlier weight
 					// edits do not carry over.
-					for(int i=0; i<=17; i++) { 
+					for(int i=0; i<point18; i++) { 
 						weightsvector[i]=1;
 					}
 					// This call is made only when the archive contains a coordinate file;
@@ -1798,11 +1796,8 @@ namespace Evnovel {
 			// The distance between landmarks 18 and 19 is divided by 80 to give a scale factor
 			// that turns the AoBo value into the whole-number figure passed as pourcent.
 			echelle/=80.0;
-			// Détermine les fonctions Tweed
-			double f;
-			f=Tweed.AoBo();
 			// Détermine le pourcentage de mentonnement
-			int pourcent=System.Convert.ToInt16((f/echelle));
+			int pourcent=System.Convert.ToInt16(Tweed.AoBo()/echelle);
 			// affiche le formulaire
 			rapportTweed=new TweedForm();
 			rapportTweed.Owner=this;
@@ -1903,9 +1898,7 @@ namespace Evnovel {
 			corrige=true; // Autorise la correction à partir de la toolbar
 		}
 		private void ToolStripComboBoxReferenceSelectedIndexChanged(object sender, System.EventArgs e) {
-			int i;
-			i=toolStripComboBoxReference.SelectedIndex;
-			switch (i) {
+			switch (toolStripComboBoxReference.SelectedIndex) {
 			case 0:
 				ethnic=0;
 				break;
