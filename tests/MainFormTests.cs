@@ -10,7 +10,7 @@ using Xunit;
 namespace Evnovel.Tests
 {
 	/// <summary>
-	/// The jobs of the main window, driven through its own handlers; no modal dialog is opened.
+	/// What the main window does, driven through its own handlers; no modal dialog is opened.
 	/// </summary>
 	public class MainFormTests
 	{
@@ -201,7 +201,7 @@ namespace Evnovel.Tests
 		}
 
 		[Fact]
-		public void AnglesJobReportsTheMeasuresAndDrawsTweed()
+		public void AnglesReportTheMeasuresAndDrawTweed()
 		{
 			using (MainForm f = Tracing(Pixels)) {
 				Call(f, "anglesToolStripMenuItemClick", f, EventArgs.Empty);
